@@ -1,0 +1,4 @@
+namespace Okapi {
+    public partial class App : System.Windows.Application {
+    }
+}

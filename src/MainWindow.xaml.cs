@@ -47,8 +47,7 @@ namespace Okapi {
             string name = System.IO.Path.GetFileName(fn);
             string copyFn = "";
             if (extension == ".sdlxliff") {
-                string newName = nameWithoutExtension + ".xlf";
-                copyFn = fn.Replace(name, newName);
+                copyFn = fn.Replace(name, nameWithoutExtension + ".xlf");
                 System.IO.File.Copy(fn, copyFn);
                 fn = copyFn;
             }
